@@ -1,6 +1,4 @@
-// Does the Unity engine's part for the game's one scene, and no more: builds scene 0 as the game's
-// scene wires it, runs frames of 0.02 s and takes the player's commands from standard input.
-using System.Linq;
+// Does the Unity engine's part for the game's one scene, and no more.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -11,50 +9,44 @@ public static class Program
     public static Town town;
     public static Cannon cannon;
     public static UIScaler scaler;
+    public static GameObject[] prefabs;
 
-    // Registers scene 0 and loads it.
     public static void Boot()
     {
         // The prefabs are assets: made before the scene loads, they are not in it.
-        var prefabs = System.Enum.GetValues<Enemy.Type>().Select(type =>
+        prefabs = new GameObject[3];
+        for (int i = 0; i < 3; i++)
         {
-            var g = new GameObject { layer = 8 };
-            g.AddComponent<Enemy>().type = type;
-            g.AddComponent<Collider>();
-            return g;
-        }).ToArray();
-        Engine.scenes[0] = () => Build(prefabs);
+            prefabs[i] = new GameObject { layer = 8 };
+            prefabs[i].AddComponent<Enemy>().type = (Enemy.Type)i;
+            prefabs[i].AddComponent<Collider>();
+        }
+        Engine.scenes[0] = () =>
+        {
+            town = new GameObject().AddComponent<Town>();
+            town.bar = new GameObject().AddComponent<Slider>();
+            town.sText = new GameObject().AddComponent<Text>();
+            town.endScreen = new GameObject();
+            new GameObject().AddComponent<EnemySpawner>().enemyPrefabs = prefabs;
+            var c = new GameObject();
+            c.transform.position = new Vector3(0f, 0f, -0.5f);
+            c.transform.rotation = Quaternion.Euler(-45, 0, 0);
+            var muzzle = new GameObject().transform;
+            muzzle.position = new Vector3(0f, 1f, -0.5f);
+            muzzle.SetParent(c.transform);
+            c.AddComponent<LineRenderer>();
+            cannon = c.AddComponent<Cannon>();
+            cannon.turn = new GameObject().AddComponent<Slider>();
+            cannon.turn.value = 2;
+            scaler = new GameObject().AddComponent<UIScaler>();
+            foreach (var f in typeof(UIScaler).GetFields()) { f.SetValue(scaler, new GameObject().AddComponent<RectTransform>()); }
+        };
         SceneManager.LoadScene(0);
-    }
-
-    private static void Build(GameObject[] prefabs)
-    {
-        town = new GameObject().AddComponent<Town>();
-        town.bar = new GameObject().AddComponent<Slider>();
-        town.sText = new GameObject().AddComponent<Text>();
-        town.endScreen = new GameObject();
-
-        new GameObject().AddComponent<EnemySpawner>().enemyPrefabs = prefabs;
-
-        var c = new GameObject();
-        c.transform.position = new Vector3(0f, 0f, -0.5f);
-        c.transform.rotation = Quaternion.Euler(-45, 0, 0);
-        var muzzle = new GameObject().transform;
-        muzzle.position = new Vector3(0f, 1f, -0.5f);
-        muzzle.SetParent(c.transform);
-        c.AddComponent<LineRenderer>();
-        cannon = c.AddComponent<Cannon>();
-        cannon.turn = new GameObject().AddComponent<Slider>();
-        cannon.turn.value = 2;
-
-        scaler = new GameObject().AddComponent<UIScaler>();
-        foreach (var f in typeof(UIScaler).GetFields()) { f.SetValue(scaler, new GameObject().AddComponent<RectTransform>()); }
     }
 
     public static void Main(string[] args)
     {
-        Screen.width = args.Length > 1 ? int.Parse(args[0]) : 1080;
-        Screen.height = args.Length > 1 ? int.Parse(args[1]) : 1920;
+        (Screen.width, Screen.height) = args.Length > 1 ? (int.Parse(args[0]), int.Parse(args[1])) : (1080, 1920);
         Boot();
         Engine.Frame(0.02f);
         foreach (var f in typeof(UIScaler).GetFields())
@@ -62,14 +54,12 @@ public static class Program
             var r = (RectTransform)f.GetValue(scaler);
             WriteLine($"{f.Name}: size {r.sizeDelta} at {r.anchoredPosition}");
         }
-
         bool quit = false;
         Application.quitting += () => quit = true;
         for (string line; !quit && (line = ReadLine()) != null;)
         {
             var w = line.Split(' ');
-            float v = 0;
-            bool number = w.Length == 2 && float.TryParse(w[1], out v);
+            bool number = float.TryParse(w[^1], out float v);
             switch (w[0])
             {
                 case "turn" when number: cannon.turn.value = v; break;

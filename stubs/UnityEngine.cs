@@ -17,7 +17,7 @@ public static class Engine
     {
         Time.deltaTime = deltaTime;
         foreach (var g in objects.ToArray())
-            foreach (var b in g.components.OfType<MonoBehaviour>().ToArray())
+            foreach (var b in g.components.OfType<MonoBehaviour>())
                 if (g.activeSelf && objects.Contains(g)) { b.Run(); }
     }
 }
@@ -29,12 +29,7 @@ public class Object
         var g = new GameObject { layer = original.layer };
         g.transform.position = position;
         g.transform.rotation = rotation;
-        foreach (var c in original.components)
-        {
-            var copy = (Component)c.MemberwiseClone();
-            copy.gameObject = g;
-            g.components.Add(copy);
-        }
+        foreach (var c in original.components) { g.Add((Component)c.MemberwiseClone()); }
         return g;
     }
 
@@ -61,9 +56,11 @@ public class GameObject : Object
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-    public T AddComponent<T>() where T : Component, new()
+    public T AddComponent<T>() where T : Component, new() => Add(new T());
+
+    internal T Add<T>(T c) where T : Component
     {
-        var c = new T { gameObject = this };
+        c.gameObject = this;
         components.Add(c);
         return c;
     }
@@ -99,7 +96,7 @@ public class Transform : Component
     public Vector3 up => rotation * Vector3.up;
     public Transform GetChild(int index) => children[index];
 
-    // Keeps the world position and rotation, as Unity does; children turn along, but don't move along.
+    // Children turn along with their parent, but don't move along.
     public void SetParent(Transform parent) => parent.children.Add(this);
 
     public void RotateAround(Vector3 point, Vector3 axis, float angle)
@@ -119,7 +116,6 @@ public struct RaycastHit { public Collider collider; public Vector3 point; }
 
 public static class Physics
 {
-    // The nearest sphere collider on a layer in the mask that the ray enters within maxDistance.
     public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
     {
         hitInfo = default;
@@ -127,7 +123,7 @@ public static class Physics
         foreach (var g in Engine.objects)
         {
             var c = g.GetComponent<Collider>();
-            if (c == null || !g.activeSelf || (layerMask & 1 << g.layer) == 0) { continue; }
+            if (c == null || (layerMask & 1 << g.layer) == 0) { continue; }
             N.Vector3 m = o - (N.Vector3)g.transform.position;
             float b = N.Vector3.Dot(m, d), t = -b - MathF.Sqrt(b * b - m.LengthSquared() + c.radius * c.radius);
             if (t >= 0 && t <= maxDistance) { maxDistance = t; hitInfo = new RaycastHit { collider = c, point = o + d * t }; }
@@ -183,9 +179,8 @@ public struct Quaternion
 
 public static class Random
 {
-    private static readonly System.Random random = new();
-    public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
-    public static int Range(int min, int max) => random.Next(min, max);
+    public static float Range(float min, float max) => min + System.Random.Shared.NextSingle() * (max - min);
+    public static int Range(int min, int max) => System.Random.Shared.Next(min, max);
 }
 
 public static class Mathf { public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max); }
