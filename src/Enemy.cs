@@ -47,9 +47,8 @@ public class Enemy : MonoBehaviour
     {
         Town.score += 1;
 
-        // Every tenth kill shortens spawning by 0.2 seconds; nothing stops it reaching zero or
-        // below.
-        if (Town.score % 10 == 0) { EnemySpawner.spawnDelay -= 0.2f; }
+        // Every tenth kill shortens spawning by 0.2 seconds, down to 0.2.
+        if (Town.score % 10 == 0) { EnemySpawner.spawnDelay = Mathf.Max(EnemySpawner.spawnDelay - 0.2f, 0.2f); }
 
         Destroy(gameObject);
     }

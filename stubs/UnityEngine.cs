@@ -183,7 +183,7 @@ public static class Random
     public static int Range(int min, int max) => System.Random.Shared.Next(min, max);
 }
 
-public static class Mathf { public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max); }
+public static class Mathf { public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max); public static float Max(float a, float b) => Math.Max(a, b); }
 
 public static class Time { public static float deltaTime { get; internal set; } }
 

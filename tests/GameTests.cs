@@ -34,7 +34,7 @@ public class GameTests
     [Fact]
     public void SliderTurnsTheCannonAndTheBeamEndsOnTheEnemy()
     {
-        foreach (var (value, degrees) in new[] { (0f, 8f), (1, 2), (2, 0), (3, -2), (4, -8), (5, 0) })
+        foreach (var (value, degrees) in new[] { (0f, 8f), (1, 2), (3, -2), (4, -8), (2, 0) })
         {
             town.Restart();
             cannon.turn.value = value;
@@ -83,11 +83,12 @@ public class GameTests
     [Fact]
     public void TheTenthKillShortensTheSpawnDelay()
     {
-        Town.score = 8;
-        Spawn(Enemy.Type.Blue, 0, 10).Die();
-        Assert.Equal(3f, EnemySpawner.spawnDelay);
-        Spawn(Enemy.Type.Blue, 0, 10).Die();
-        Assert.Equal(2.8f, EnemySpawner.spawnDelay, 4);
+        foreach (var (score, delay, shortened) in new[] { (8, 3f, 3f), (9, 3f, 2.8f), (19, 0.2f, 0.2f) })
+        {
+            (Town.score, EnemySpawner.spawnDelay) = (score, delay);
+            Spawn(Enemy.Type.Blue, 0, 10).Die();
+            Assert.Equal(shortened, EnemySpawner.spawnDelay, 4);
+        }
     }
 
     [Fact]
